@@ -159,6 +159,7 @@ public class AnimalControl : MonoBehaviour {
         idleAnimal.SetActive(false);
         postAnimal.SetActive(true);
 
+        poseAnimator.enabled = true;
         poseAnimator.speed = 1.0f;
         postAnimal.GetComponent<Animator>().SetTrigger("isClick");
 
