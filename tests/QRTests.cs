@@ -15,7 +15,7 @@ public class QRTests : GameTest
     {
         byte[] pixels = text == null ? Enumerable.Repeat((byte)255, 200 * 200 * 4).ToArray()
             : new BarcodeWriterPixelData { Format = BarcodeFormat.QR_CODE, Options = { Width = 200, Height = 200 } }.Write(text).Pixels;
-        string file = Path.GetTempFileName();
+        string file = Path.Combine(Path.GetTempPath(), "qr-test-picture.tga");
         // An uncompressed 32-bit TGA, top row first: the BGRA pixels as ZXing writes them.
         File.WriteAllBytes(file, new byte[] { 0, 0, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 200, 0, 200, 0, 32, 40 }.Concat(pixels).ToArray());
         return file;
