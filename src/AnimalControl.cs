@@ -63,6 +63,7 @@ public class AnimalControl : MonoBehaviour {
             nameText.SetActive(true);
             isPlayName = true;
             EndPlayPose = false;
+            CancelInvoke("HideText");
             Invoke("HideText", 4f);
         }
 
@@ -156,6 +157,7 @@ public class AnimalControl : MonoBehaviour {
     /// </summary>
     private void PlayClick() {
         onPose = true;
+        CancelInvoke("PlayIdle");
         idleAnimal.SetActive(false);
         postAnimal.SetActive(true);
 

@@ -45,6 +45,12 @@ public class ScanTests : GameTest
         Assert.True(lion.nameText.activeSelf);
         Do("wait 2.6");
         Assert.False(lion.nameText.activeSelf);
+
+        // A tap soon after the last pose is not cut short by what that pose left queued.
+        Do("tap 828 1248", "wait 1.6", "tap 828 1248", "wait 1.5");
+        Assert.True(lion.postAnimal.activeSelf);
+        Do("wait 2.7");
+        Assert.True(lion.nameText.activeSelf);
     }
 
     [Fact]
