@@ -44,8 +44,7 @@ public class BackControl : MonoBehaviour {
                 {
                     // The tracker is stopped before the scene change. The target scene name is the
                     // screentype prefix plus "MainScene".
-                    ObjectTracker mTracker1 = TrackerManager.Instance.GetTracker<ObjectTracker>() as ObjectTracker;
-                    mTracker1.Stop();
+                    TrackerManager.Instance.GetTracker<ObjectTracker>().Stop();
                     Application.LoadLevel(StartControl.screentype + "MainScene");
                 }
 
