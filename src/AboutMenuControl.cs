@@ -49,7 +49,7 @@ public class AboutMenuControl : MonoBehaviour {
 	/// Runs 1.5 seconds after a press so a finger held down, or lifted off the button, does not
 	/// leave it dimmed.
 	/// </summary>
-	void canclePress(){
+	void cancelPress(){
 		Color color = gameObject.GetComponent<SpriteRenderer>().color;
         color.a = 1f;
         gameObject.GetComponent<SpriteRenderer>().color = color;
@@ -75,7 +75,7 @@ public class AboutMenuControl : MonoBehaviour {
                     color.a = 0.5f;
                     gameObject.GetComponent<SpriteRenderer>().color = color;
 					pressed = true;
-					Invoke ("canclePress", 1.5f);
+					Invoke ("cancelPress", 1.5f);
                 }
 			}
 			// Release always restores alpha, but only a release over this collider returns true.
